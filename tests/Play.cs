@@ -27,9 +27,9 @@ static class Play
     public static string SavePath => Application.persistentDataPath + "/gamesave.save";
 
     /// <summary>Home, tap start, and wait until the match is under way.</summary>
-    public static void Match()
+    public static void Match(string save = null)
     {
-        Home();
+        Home(save);
         Host.Tap("KaiShi");
         Engine.Run(8);
     }

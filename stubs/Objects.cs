@@ -68,13 +68,13 @@ namespace UnityEngine
             return a;
         }
 
-        /// <summary>Destroys the game object (with its children) at the end of the frame, or after t seconds.</summary>
-        public static void Destroy(Object obj, float t = 0) => Engine.destroys.Add((obj as GameObject ?? ((Component)obj).gameObject, Time.time + t));
+        /// <summary>Destroys a game object (with its children) at the end of the frame, or after t seconds.</summary>
+        public static void Destroy(Object obj, float t = 0) => Engine.destroys.Add(((GameObject)obj, Time.time + t));
 
-        /// <summary>Keeps the object's root across SceneManager.LoadScene.</summary>
+        /// <summary>Keeps a game object's root across SceneManager.LoadScene.</summary>
         public static void DontDestroyOnLoad(Object target)
         {
-            Transform t = (target as GameObject ?? ((Component)target).gameObject).transform;
+            Transform t = ((GameObject)target).transform;
             while (t.parent != null) t = t.parent;
             t.gameObject.kept = true;
         }

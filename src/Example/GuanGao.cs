@@ -6,7 +6,7 @@ namespace Example
     /// The game's ad glue: loads and shows the full-screen video, the express banner and the
     /// express reward ad. A watched reward ad pays the doubled coins through the results shop.
     /// </summary>
-    public class GuanGao
+    public static class GuanGao
     {
         public static ExpressAd mExpressBannerAd;
         private static ExpressAd mFullScreenVideoAd;

@@ -141,7 +141,7 @@ public class JobTests
     public void J07_PlayerPicksUpCoin()
     {
         Match();
-        GameObject coin = Engine.All().First(g => g.name == "JinBi");
+        GameObject coin = Find("JinBi");
         Wm.WanJia[0].transform.position = coin.transform.position + new Vector3(0.5f, 0, 0);
         Engine.Step();
         Assert.Contains("Vibrate(50)", Out.ToString().Split("onSubStart")[1]);
@@ -150,7 +150,7 @@ public class JobTests
         Engine.Run(2.1f);
         Assert.True(coin == null);
 
-        JinBi pulled = Engine.All().First(g => g.name == "JinBi").GetComponent<JinBi>();
+        JinBi pulled = Find("JinBi").GetComponent<JinBi>();
         pulled.KaoJinPlayer = true;
         Engine.Run(0.5f);
         Assert.Equal(2, Wm.BGJinBiShu);

@@ -100,7 +100,7 @@ public class RuleTests
     public void CoinTouchedByAnEnemyIsOnlyRemoved()
     {
         Match();
-        GameObject coin = Engine.All().First(g => g.name == "JinBi");
+        GameObject coin = Find("JinBi");
         Wm.WanJia[1].transform.position = coin.transform.position;
         Engine.Step();
         Assert.Equal(0, Wm.BGJinBiShu);

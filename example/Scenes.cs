@@ -111,7 +111,6 @@ public static class Scenes
         FuJia_Shop shop = Ui("FuJia_Shop", wm.FuJiaYM, 0, 200).AddComponent<FuJia_Shop>();
         wm.SPJL = shop;
         shop.FuJia_Shop_Sprite = Sprites("重量", "移速", "攻速", "攻击距离", "自动攻击", "优惠");
-        shop.Shop_ZL = new[] { GameManager.FuJia_ZhonLei.重量, GameManager.FuJia_ZhonLei.移速, GameManager.FuJia_ZhonLei.攻速 };
         shop.Shop_Button = new GameObject[3];
         shop.JiaGe_Text = new Text[3];
         for (int i = 0; i < 3; i++)

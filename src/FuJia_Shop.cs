@@ -184,6 +184,11 @@ public class FuJia_Shop : MonoBehaviour
     void Update()
     {
         // Labels are rewritten every frame so they follow a FuJia_YouHui bought on this screen.
+        // With the last slot filled, Start drew no offers and every button is hidden.
+        if (GameManager.gameManager.GouMai_ShunXu[GameManager.gameManager.GouMai_ShunXu.Length-1]!=0)
+        {
+            return;
+        }
         for (int i = 0; i < Shop_Button.Length; i++)
         {
             if (GameManager.gameManager.FuJia_YouHui == 0)

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -55,9 +56,12 @@ public class RuleTests
         Host.Tap("KaiShi");
         Engine.Run(8);
         Wm.ShenYuShu = 1;
+        var err = new StringWriter();
+        Console.SetError(err);
         Engine.Run(3.7f);
         Assert.True(Find("FuJia_Shop").activeSelf);
         Assert.All(Wm.SPJL.Shop_Button, b => Assert.False(b.activeSelf));
+        Assert.Equal("", err.ToString());
     }
 
     [Theory]

@@ -89,7 +89,11 @@ public class YaoGan : MonoBehaviour
             // left alone and the arms go idle.
             if (Player.GetComponent<JianChe>().Enemy.Length == 0)
             {
-                Player.gameObject.transform.localRotation = Quaternion.LookRotation(new Vector3(dir.x, 0, dir.y).normalized);
+                // A finger held still on the base gives no direction, so the facing is kept.
+                if (dir != Vector2.zero)
+                {
+                    Player.gameObject.transform.localRotation = Quaternion.LookRotation(new Vector3(dir.x, 0, dir.y).normalized);
+                }
 
                 // An arm with ZuoGonJi or ZuoShouQuan set keeps its current animation.
                 if (Player.GetComponent<ChuQuan>().ZuoGonJi == false && Player.GetComponent<ChuQuan>().ZuoShouQuan == false)

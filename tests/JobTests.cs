@@ -175,9 +175,7 @@ public class JobTests
     [Fact]
     public void J09_KillNotice()
     {
-        Home(screenWidth: 1620);
-        Host.Tap("KaiShi");
-        Engine.Run(8);
+        Match(screenWidth: 1620);
         JiShaXS template = Wm.JiShaXS_MoBan.GetComponent<JiShaXS>();
         template.JiSha_XSName("You", "Leo");
         GameObject copy = template.transform.parent.Cast<Transform>().Last().gameObject;

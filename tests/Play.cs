@@ -27,9 +27,9 @@ static class Play
     public static string SavePath => Application.persistentDataPath + "/gamesave.save";
 
     /// <summary>Home, tap start, and wait until the match is under way.</summary>
-    public static void Match(string save = null)
+    public static void Match(string save = null, int screenWidth = 1080)
     {
-        Home(save);
+        Home(save, screenWidth);
         Host.Tap("KaiShi");
         Engine.Run(8);
     }

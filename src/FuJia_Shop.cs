@@ -214,8 +214,8 @@ public class FuJia_Shop : MonoBehaviour
     /// </summary>
     IEnumerator XSJuXu()
     {
-        SPFB.gameObject.transform.parent.gameObject.transform.localPosition = SPFB.gameObject.transform.parent.gameObject.transform.localPosition - new Vector3(0, 100, 0);
-        BG_JinBi_Text.gameObject.gameObject.transform.localPosition = BG_JinBi_Text.gameObject.gameObject.transform.localPosition - new Vector3(0, 100, 0);
+        SPFB.gameObject.transform.parent.localPosition = SPFB.gameObject.transform.parent.localPosition - new Vector3(0, 100, 0);
+        BG_JinBi_Text.gameObject.transform.localPosition = BG_JinBi_Text.gameObject.transform.localPosition - new Vector3(0, 100, 0);
 
         JuXu_Button.SetActive(false);
         yield return new WaitForSeconds(1.5f);
@@ -225,8 +225,8 @@ public class FuJia_Shop : MonoBehaviour
         Example.GuanGao.ShowExpressBannerAd();//显示广告
         yield return new WaitForSeconds(0.3f);
         JuXu_Button.transform.localPosition = JuXu_Button.transform.localPosition + new Vector3(0, 100, 0);
-        SPFB.gameObject.transform.parent.gameObject.transform.localPosition = SPFB.gameObject.transform.parent.gameObject.transform.localPosition + new Vector3(0, 100, 0);
-        BG_JinBi_Text.gameObject.gameObject.transform.localPosition = BG_JinBi_Text.gameObject.gameObject.transform.localPosition + new Vector3(0, 100, 0);
+        SPFB.gameObject.transform.parent.localPosition = SPFB.gameObject.transform.parent.localPosition + new Vector3(0, 100, 0);
+        BG_JinBi_Text.gameObject.transform.localPosition = BG_JinBi_Text.gameObject.transform.localPosition + new Vector3(0, 100, 0);
     }
 
     /// <summary>

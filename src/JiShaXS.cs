@@ -26,7 +26,7 @@ public class JiShaXS : MonoBehaviour
         // The copy shares this object's parent and is destroyed after 3 s. Child positions and
         // scales are multiplied by BeiLv.BeiLv once.
         GameObject JiShaXS = Instantiate(gameObject, gameObject.transform.position, gameObject.transform.rotation);
-        JiShaXS.transform.SetParent(gameObject.transform.parent.gameObject.transform);
+        JiShaXS.transform.SetParent(gameObject.transform.parent);
         JiShaXS.GetComponent<JiShaXS>().JiShaZhe_text.text = JiShaZhe;
         JiShaXS.GetComponent<JiShaXS>().BeiSha_text.text = BeiSha;
         // "You" is the name Name_GenShui gives WanJia[0].
@@ -43,6 +43,6 @@ public class JiShaXS : MonoBehaviour
 
         }
         JiShaXS.SetActive(true);
-        Destroy(JiShaXS.gameObject, 3);
+        Destroy(JiShaXS, 3);
     }
 }

@@ -36,7 +36,7 @@ public class JinBi : MonoBehaviour
         {
             // Moves up to 5 units per physics step toward WanJia[0].
             gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position,
-                WuTIManager.wuTIManager.WanJia[0].gameObject.transform.position, 5);
+                WuTIManager.wuTIManager.WanJia[0].transform.position, 5);
         }
     }
 

@@ -68,7 +68,7 @@ public class PuoShui_XiaoShi : MonoBehaviour
         for (int i = 0; i < ZiWuTi.Length; i++)
         {
             ZiWuTi[i].GetComponent <Rigidbody>().isKinematic = false;
-            Destroy(ZiWuTi[i].gameObject, 10);
+            Destroy(ZiWuTi[i], 10);
         }
         // Collider and NavMeshObstacle are turned off at once so paths reopen. The pieces and this
         // object are destroyed after 10 s.

@@ -109,7 +109,7 @@ public class WuTIManager : MonoBehaviour
                 }
                 else
                 {
-                    WanJia[i].gameObject.SetActive(false);
+                    WanJia[i].SetActive(false);
                 }
             }
         }

@@ -39,7 +39,7 @@ public class YaoGan : MonoBehaviour
                 // so the stick centres under the touch.
                 if (System.Math.Abs(ChuMoJiShi - 10) < 1.5f)
                 {
-                    this.gameObject.transform.parent.transform.position = Input.mousePosition;
+                    this.gameObject.transform.parent.position = Input.mousePosition;
                     moveBackPos = transform.position;
 
                     this.gameObject.transform.localPosition = new Vector3(0, 0, 0);
@@ -92,7 +92,7 @@ public class YaoGan : MonoBehaviour
                 // A finger held still on the base gives no direction, so the facing is kept.
                 if (dir != Vector2.zero)
                 {
-                    Player.gameObject.transform.localRotation = Quaternion.LookRotation(new Vector3(dir.x, 0, dir.y).normalized);
+                    Player.transform.localRotation = Quaternion.LookRotation(new Vector3(dir.x, 0, dir.y).normalized);
                 }
 
                 // An arm with ZuoGonJi or ZuoShouQuan set keeps its current animation.

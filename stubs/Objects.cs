@@ -99,7 +99,6 @@ namespace UnityEngine
             if (Engine.building >= 0) Engine.fresh.Add(this);
         }
 
-        public GameObject gameObject => this;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public bool CompareTag(string tag) => this.tag == tag;
 

@@ -71,42 +71,42 @@ public class FuJia_Shop : MonoBehaviour
             // Candidate list in FuJia_ZhonLei values. An upgrade qualifies only below its cap: 3
             // for values 1-3, 2 for values 4 and 6. Value 5 is never added.
             int[] ShengYuGongNeng_int = new int[100];
-            int SheYuGongNeng = 0;
+            int ShengYuGongNeng_Shu = 0;
 
             if (GameManager.gameManager.FuJia_ZhonLian < 3)
             {
-                ShengYuGongNeng_int[SheYuGongNeng] = 1;
-                SheYuGongNeng++;
+                ShengYuGongNeng_int[ShengYuGongNeng_Shu] = 1;
+                ShengYuGongNeng_Shu++;
             }
 
             if (GameManager.gameManager.FuJia_YiSu < 3)
             {
-                ShengYuGongNeng_int[SheYuGongNeng] = 2;
-                SheYuGongNeng++;
+                ShengYuGongNeng_int[ShengYuGongNeng_Shu] = 2;
+                ShengYuGongNeng_Shu++;
             }
 
             if (GameManager.gameManager.FuJia_GonSu < 3)
             {
-                ShengYuGongNeng_int[SheYuGongNeng] = 3;
-                SheYuGongNeng++;
+                ShengYuGongNeng_int[ShengYuGongNeng_Shu] = 3;
+                ShengYuGongNeng_Shu++;
             }
 
             if (GameManager.gameManager.FuJia_GonJu < 2)
             {
-                ShengYuGongNeng_int[SheYuGongNeng] = 4;
-                SheYuGongNeng++;
+                ShengYuGongNeng_int[ShengYuGongNeng_Shu] = 4;
+                ShengYuGongNeng_Shu++;
             }
 
             if (GameManager.gameManager.FuJia_YouHui < 2)
             {
-                ShengYuGongNeng_int[SheYuGongNeng] = 6;
-                SheYuGongNeng++;
+                ShengYuGongNeng_int[ShengYuGongNeng_Shu] = 6;
+                ShengYuGongNeng_Shu++;
             }
 
 
             // Copied into an array sized to the count found, so Random.Range only picks filled
             // entries.
-            GameManager.FuJia_ZhonLei[] ShengYuGongNeng = new GameManager.FuJia_ZhonLei[SheYuGongNeng];
+            GameManager.FuJia_ZhonLei[] ShengYuGongNeng = new GameManager.FuJia_ZhonLei[ShengYuGongNeng_Shu];
             for (int i = 0; i < ShengYuGongNeng.Length; i++)
             {
                 ShengYuGongNeng[i] = (GameManager.FuJia_ZhonLei)ShengYuGongNeng_int[i];
@@ -124,17 +124,17 @@ public class FuJia_Shop : MonoBehaviour
                 // the same upgrade.
                 if (i != 0)
                 {
-                    int qwe = 0;
+                    int ChongChou_CiShu = 0;
                     for (; ; )
                     {
-                        qwe++;
+                        ChongChou_CiShu++;
                         ZhuangGe = Random.Range(0, ShengYuGongNeng.Length);
                         Shop_ZL[i] = ShengYuGongNeng[ZhuangGe];
                         if (Shop_ZL[i] != Shop_ZL[0])
                         {
                             break;
                         }
-                        if (qwe >= 5)
+                        if (ChongChou_CiShu >= 5)
                         {
                             break;
                         }

@@ -65,7 +65,7 @@ public class FuJia_Shop : MonoBehaviour
 
         // Offers are drawn only while the last slot of GouMai_ShunXu is 空 (0). Otherwise every
         // shop button is hidden.
-        if (GameManager.gameManager.GouMai_ShunXu[GameManager.gameManager.GouMai_ShunXu.Length-1]==0)
+        if (GameManager.gameManager.GouMai_ShunXu[GameManager.gameManager.GouMai_ShunXu.Length-1]==GameManager.FuJia_ZhonLei.空)
         {
 
             // Candidate list in FuJia_ZhonLei values. An upgrade qualifies only below its cap: 3
@@ -185,7 +185,7 @@ public class FuJia_Shop : MonoBehaviour
     {
         // Labels are rewritten every frame so they follow a FuJia_YouHui bought on this screen.
         // With the last slot filled, Start drew no offers and every button is hidden.
-        if (GameManager.gameManager.GouMai_ShunXu[GameManager.gameManager.GouMai_ShunXu.Length-1]!=0)
+        if (GameManager.gameManager.GouMai_ShunXu[GameManager.gameManager.GouMai_ShunXu.Length-1]!=GameManager.FuJia_ZhonLei.空)
         {
             return;
         }
@@ -256,27 +256,25 @@ public class FuJia_Shop : MonoBehaviour
             // The purchase takes the first 空 slot. Filling the last slot hides this shop.
             for (int i = 0; i < GameManager.gameManager.GouMai_ShunXu.Length; i++)
             {
-                if ((int)GameManager.gameManager.GouMai_ShunXu[i] == 0)
+                if (GameManager.gameManager.GouMai_ShunXu[i] == GameManager.FuJia_ZhonLei.空)
                 {
                     GameManager.gameManager.GouMai_ShunXu[i] = Shop_ZL[ZL];
 
-                    GameManager.FuJia_ZhonLei FuJia;
-                    FuJia = Shop_ZL[ZL];
-                    switch ((int)FuJia)
+                    switch (Shop_ZL[ZL])
                     {
-                        case 1:
+                        case GameManager.FuJia_ZhonLei.重量:
                             GameManager.gameManager.FuJia_ZhonLian++;
                             break;
-                        case 2:
+                        case GameManager.FuJia_ZhonLei.移速:
                             GameManager.gameManager.FuJia_YiSu++;
                             break;
-                        case 3:
+                        case GameManager.FuJia_ZhonLei.攻速:
                             GameManager.gameManager.FuJia_GonSu++;
                             break;
-                        case 4:
+                        case GameManager.FuJia_ZhonLei.攻击距离:
                             GameManager.gameManager.FuJia_GonJu++;
                             break;
-                        case 6:
+                        case GameManager.FuJia_ZhonLei.优惠:
                             GameManager.gameManager.FuJia_YouHui++;
                             break;
                     }

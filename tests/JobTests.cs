@@ -8,11 +8,11 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-/// <summary>One test a job, as SCOPE.md numbers them.</summary>
+/// <summary>One test for each thing the game does.</summary>
 public class JobTests
 {
     [Fact]
-    public void J01_HomeScreen()
+    public void HomeScreen()
     {
         Home("{\"Player_YanSheXH\":2,\"ZGJinBiShu\":40,\"GouMai_ShunXu\":[0,0,0,0]}");
         Assert.Equal((2, 40.0), (Gm.Player_YanSheXH, Gm.ZGJinBiShu));
@@ -27,7 +27,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J02_ColourPickerWrapsBothWays()
+    public void ColourPickerWrapsBothWays()
     {
         Home();
         Host.Tap("Zuo");
@@ -43,7 +43,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J03_StartMatch()
+    public void StartMatch()
     {
         Home();
         Host.Tap("KaiShi");
@@ -73,7 +73,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J04_Names()
+    public void Names()
     {
         Match();
         Name_GenShui names = Wm.Name_XS.GetComponent<Name_GenShui>();
@@ -89,7 +89,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J05_Joystick()
+    public void Joystick()
     {
         Match();
         Transform knob = Find("YaoGan").transform, player = Wm.WanJia[0].transform;
@@ -122,7 +122,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J06_ArrowPointsAtNearestBotOnlyWhenNoneIsInView()
+    public void ArrowPointsAtNearestBotOnlyWhenNoneIsInView()
     {
         Match();
         GameObject arrow = Find("JianTou");
@@ -138,7 +138,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J07_PlayerPicksUpCoin()
+    public void PlayerPicksUpCoin()
     {
         Match();
         GameObject coin = Find("JinBi");
@@ -157,7 +157,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J08_BreakableFallsApartOnce()
+    public void BreakableFallsApartOnce()
     {
         Match();
         PuoShui_XiaoShi puoShui = Find("PuoShui").GetComponent<PuoShui_XiaoShi>();
@@ -173,7 +173,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J09_KillNotice()
+    public void KillNotice()
     {
         Match(screenWidth: 1620);
         JiShaXS template = Wm.JiShaXS_MoBan.GetComponent<JiShaXS>();
@@ -193,7 +193,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_Win()
+    public void LastFighterStandingWins()
     {
         Match();
         Wm.ShenYuShu = 1;
@@ -207,7 +207,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_ResultsShopSellsAnUpgrade()
+    public void ResultsShopSellsAnUpgrade()
     {
         Win(7, 300);
         Assert.Equal(307, Gm.ZGJinBiShu);
@@ -232,7 +232,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_DoubleCoins()
+    public void DoubleCoins()
     {
         Win(7, 0);
         Host.Tap("ShiPin");
@@ -244,7 +244,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_LevelProgressThenHome()
+    public void LevelProgressThenHome()
     {
         Win();
         Engine.Run(1.6f);
@@ -264,7 +264,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_SaveRoundTrips()
+    public void SaveRoundTrips()
     {
         Home();
         Gm.ZGJinBiShu = 12.5;
@@ -277,7 +277,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_VibrateAtMostOnceEachZDPLFrames()
+    public void VibrateAtMostOnceEachZDPLFrames()
     {
         Home();
         Gm.ZhenDon();
@@ -291,7 +291,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_CameraShake()
+    public void CameraShake()
     {
         Match();
         Transform eye = Find("Main Camera").transform;
@@ -304,7 +304,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J17_SponsorAndGroup()
+    public void SponsorAndGroup()
     {
         Home();
         Assert.Contains("[ad] loaded full-screen video", Out.ToString());
@@ -315,7 +315,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J18_Fps()
+    public void Fps()
     {
         Home();
         Engine.Run(0.5f);
@@ -323,7 +323,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J19_OverlayKeptOnTop()
+    public void OverlayKeptOnTop()
     {
         Home();
         Host.Tap("KaiShi");
@@ -332,7 +332,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J20_DieTimer()
+    public void DieTimer()
     {
         Match();
         GameObject piece = Find("Kuai0");
@@ -347,7 +347,7 @@ public class JobTests
     class Listener : IDislikeInteractionListener { }
 
     [Fact]
-    public void J21_AdDislikeReachesTheAdsJavaObject()
+    public void AdDislikeReachesTheAdsJavaObject()
     {
         Home();
         var dislike = new AdDislike(new AndroidJavaObject("com.bytedance.sdk.openadsdk.TTNativeExpressAd"));

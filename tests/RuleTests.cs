@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-/// <summary>The rules, branches and error paths that the jobs rest on.</summary>
+/// <summary>The rules, branches and error paths that the game rests on.</summary>
 public class RuleTests
 {
     [Fact]
